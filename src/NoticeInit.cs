@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections.Generic;
+using NorberoEngine;
+
+public class NoticeInit : MonoBehaviour
+{
+		List<GameObject> Grid = new List<GameObject> ();
+		public UIGrid grid;
+
+		public Texture bg;
+
+		void OnEnable ()
+		{
+				CreateGrid ();
+				grid.Reposition ();
+		}
+
+		void Start ()
+		{
+		}
+
+		/// <summary>
+		/// Type 1 adds a text label; type 2 adds an image, scaled to the panel's clip width, that
+		/// may open a link.
+		/// </summary>
+		public void CreateGrid ()
+		{
+				GameObject child = null;
+				ModelNotice noticeList = Singleton<DataManager>.Instance.GetModel<ModelNotice> (127, GameHallScene.Type);
+
+				// Any other notice type adds nothing.
+				if (noticeList.type == 1) {
+
+						child = NGUITools.AddChild (grid.gameObject, (GameObject)Resources.Load ("Prefabs/Notice/Label"));
+						Grid.Add (child);
+						PrizeIcoManage noticeContont = child.GetComponent<PrizeIcoManage> ();
+						noticeContont.Label ();
+
+				} else if (noticeList.type == 2) {
+
+						child = NGUITools.AddChild (grid.gameObject, (GameObject)Resources.Load ("Prefabs/Notice/BGsprite"));
+						UITexture sprite = child.GetComponent<UITexture> ();
+						sprite.mainTexture = Singleton<UITextureMgr>.Instance.GetTexture (noticeList.imgId);
+						sprite.MakePixelPerfect ();
+						// Scale is panel width over the texture's pixel width; a 720-wide clip
+						// over a 360-pixel image gives 2.
+						float scale = transform.parent.gameObject.GetComponent<UIPanel> ().baseClipRegion.z / sprite.localSize.x;
+						sprite.transform.localScale = new Vector3 (scale, scale, 1);
+
+						child.transform.parent = grid.transform;
+
+						Grid.Add (child);
+						// URLs shorter than 5 characters are treated as absent, so the image is
+						// not clickable.
+						if (noticeList.TextureUrl.Length < 5)
+								return;
+						UIEventListener.Get (child).onClick = delegate {
+								Application.OpenURL (noticeList.TextureUrl);
+						};
+				
+				} 
+		}
+}
