@@ -1,0 +1,8 @@
+/// <summary>
+/// Table ids, as DataTableDefine.
+/// </summary>
+public enum DataTableType
+{
+		System = 2,
+		Effect = 116,
+}

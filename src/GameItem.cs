@@ -1,0 +1,8 @@
+namespace TalviNia
+{
+	public class GameItem
+	{
+		public int itemId;
+		public int itemCount;
+	}
+}

@@ -1,0 +1,6 @@
+namespace TalviNia
+{
+	public class GameLevelInfo
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace TalviNia
+{
+	public class GameLoginInfo
+	{
+		public string passportId;
+		public int platformId;
+		public string playerIp;
+		public string serverId;
+	}
+}

@@ -1,0 +1,8 @@
+namespace TalviNia
+{
+	public class GameUpdateList
+	{
+		public string fileUrl;
+		public string fileMD5;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A level's point on the hall's map.
+/// </summary>
+public class LevelPointController : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Row of the system table (2).
+/// </summary>
+public class ModelSystem
+{
+		public int MAXPhysical;
+}

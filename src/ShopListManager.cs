@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The list of the gold shop's items.
+/// </summary>
+public class ShopListManager : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Row ids of the sound table (1).
+/// </summary>
+public enum SoundType
+{
+		Panel_DiamondDeficiency = 1,
+}

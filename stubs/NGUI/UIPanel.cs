@@ -1,0 +1,8 @@
+// Stand-in for the NGUI plug-in: a panel with its clip region (x, y centre; z, w size).
+using UnityEngine;
+
+public class UIPanel : MonoBehaviour
+{
+    public int depth;
+    public Vector4 baseClipRegion;
+}
