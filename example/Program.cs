@@ -17,7 +17,7 @@ public static class Program
 		string scene = args.Where ((a, i) => !a.StartsWith ("--") && (i == 0 || args [i - 1] != "--server")).FirstOrDefault () ?? "GameHall";
 		EngineHost.SceneBuilder = Scenes.Build;
 		EngineHost.LoadScene (scene);
-		EngineHost.Frame ();
+		EngineHost.Frame (2);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			if (line.Trim ().Length == 0 || line.TrimStart ().StartsWith ("#"))
