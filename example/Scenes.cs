@@ -52,6 +52,13 @@ public static class Scenes
 		GameObject recharge = Make ("Recharge", game.transform);
 		recharge.SetActive (false);
 		game.AddComponent<UIGameInInterface> ().Recharge = recharge;
+		// The hall controller opens the stamina and gold panels in game too; its Start needs a "Camera".
+		GameObject ui = Make ("Camera", null, typeof(UILimitDrag));
+		GameHallSceneCtrl ctrl = Make ("GameHallSceneCtrl", null, typeof(GameHallSceneCtrl)).GetComponent<GameHallSceneCtrl> ();
+		ctrl.UiLeft = Make ("UiLeft", ui.transform).transform;
+		ctrl.UiRight = Make ("UiRight", ui.transform).transform;
+		// The lack-of-diamonds prompt, left open to show its recharge button.
+		CreateObj.Instance.CreateObjByString (null, "Prefabs/Common/DiamondDeficiency");
 	}
 
 	static GameObject Make (string name, Transform parent, params Type[] components)

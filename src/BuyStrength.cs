@@ -127,6 +127,7 @@ public class BuyStrength : MonoBehaviour {
 		{
 			UITEST.spriteName = "tsk_anniu_01";
 			Discribe.text = "体力已经满了";
+			StrengthValue.text = PowerValue();
 			FullLabel.text = "开始游戏";
 			
 			if ( Application.loadedLevelName == "GameScene"){//GameScene

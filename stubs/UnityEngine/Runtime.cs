@@ -47,7 +47,7 @@ namespace UnityEngine
 				ParameterInfo[] ps = m.GetParameters();
 				Type pt = ps.Length == 0 ? null : ps[0].ParameterType;
 				if (pt != null && arg is IConvertible && !pt.IsInstanceOfType(arg)) arg = Convert.ChangeType(arg, pt, System.Globalization.CultureInfo.InvariantCulture);
-				object[] args = pt == null ? null : new[] { arg ?? (pt.IsValueType ? Activator.CreateInstance(pt) : null) };
+				object[] args = pt == null ? null : new[] { arg ?? (ps[0].HasDefaultValue ? ps[0].DefaultValue : pt.IsValueType ? Activator.CreateInstance(pt) : null) };
 				return m.Invoke(c, args);
 			}
 			catch (Exception e)
