@@ -35,7 +35,11 @@ public static class Program
 	{
 		switch (w [0]) {
 		case "frame":
-			EngineHost.Frame (w.Length > 1 ? int.Parse (w [1]) : 1);
+			// Frames take a little real time, so that server replies can arrive meanwhile.
+			for (int i = w.Length > 1 ? int.Parse (w [1]) : 1; i > 0; i--) {
+				EngineHost.Frame ();
+				System.Threading.Thread.Sleep (5);
+			}
 			return;
 		case "send":
 			Find (w [1]).SendMessage (w [2], w.Length > 3 ? Argument (w [3]) : null, SendMessageOptions.DontRequireReceiver);
@@ -83,7 +87,7 @@ public static class Program
 	static void Show (GameObject go, string indent)
 	{
 		string line = indent + go.name + (go.activeSelf ? "" : " (inactive)") + ": "
-			+ string.Join (", ", go.GetComponents<Component> ().Where (c => !(c is Transform)).Select (c => c.GetType ().Name));
+			+ string.Join (", ", go.GetComponents<Component> ().Where (c => !(c is Transform)).Select (c => c.GetType ().Name + (c is Behaviour b && !b.enabled ? " (off)" : "")));
 		UILabel label = go.GetComponent<UILabel> ();
 		if (label != null)
 			line += " text=\"" + label.text + "\"";

@@ -11,7 +11,7 @@ public static class Scenes
 
 	public static void Build (string scene)
 	{
-		Make ("NetMessageHandler", null, typeof(NorberoHTTPMsgManager)).GetComponent<NorberoHTTPMsgManager> ().ServerUrl = ServerUrl;
+		Make ("NetMessageHandler", null, typeof(NorberoHTTPMsgManager), typeof(NoticeServer)).GetComponent<NorberoHTTPMsgManager> ().ServerUrl = ServerUrl;
 		Make ("Effect", null).tag = "Effect";
 		Make ("AndroidBackKey", null, typeof(AndroidBackKey));
 		Make ("BuyCtrl", null, typeof(BuyCtrl));
@@ -59,6 +59,25 @@ public static class Scenes
 		ctrl.UiRight = Make ("UiRight", ui.transform).transform;
 		// The lack-of-diamonds prompt, left open to show its recharge button.
 		CreateObj.Instance.CreateObjByString (null, "Prefabs/Common/DiamondDeficiency");
+		// The level's pause button, and the pause menu as it leaves it: the pause panel under the game
+		// camera and the in-game settings.
+		Make ("PauseBtn", camera.transform, typeof(UIOpener)).GetComponent<UIOpener> ().path = "Prefabs/MainSceneUI/ButPause";
+		UI.OpenUi ("Prefabs/MainSceneUI/ButPause");
+		GateSetting.Instance.DrawSettingUI ();
+		// The blurred backdrop: its own camera renders the game camera's view through two quads.
+		GameObject fuzzy = Make ("FuzzyScript", null, typeof(FuzzyScript), typeof(FuzzyIterator));
+		FuzzyIterator blur = fuzzy.GetComponent<FuzzyIterator> ();
+		blur.mGameCamera = camera.GetComponent<Camera> ();
+		blur.mFuzzyCamera = Make ("FuzzyCamera", fuzzy.transform, typeof(Camera)).GetComponent<Camera> ();
+		blur.mInRenderer = Make ("In", fuzzy.transform, typeof(Renderer)).GetComponent<Renderer> ();
+		blur.mOutRenderer = Make ("Out", fuzzy.transform, typeof(Renderer)).GetComponent<Renderer> ();
+		GameObject item = Make ("Item", null, typeof(ItemFace));
+		item.GetComponent<ItemFace> ().FaceUsp = Make ("Face", item.transform, typeof(UISprite)).GetComponent<UISprite> ();
+		PlayEffect effect = Make ("PlayEffect", null, typeof(PlayEffect)).GetComponent<PlayEffect> ();
+		effect.LocalTf = Make ("EffectPoint", effect.transform).transform;
+		effect.LocalTf.localPosition = new Vector3 (-200, 0, 0);
+		Make ("TopBar", camera.transform, typeof(InOutTool));
+		Make ("Net", null, typeof(Net), typeof(ApplicationFocusOrPause));
 	}
 
 	static GameObject Make (string name, Transform parent, params Type[] components)

@@ -245,7 +245,10 @@ public class DynamicNetManager : MonoBehaviour
 
         int version = CheckVersionSame(ClientVersion, respone.versionNo);
 
-        CheckVersion(version);
+        if (CheckVersion != null)
+        {
+            CheckVersion(version);
+        }
     }
 
     public void StartDownload(OnDownloadSuccessCallback _LoadSuccess, OnDownloadFailedCallback _LoadFail, CallBack.Callback back)

@@ -172,7 +172,7 @@ public class GateSetting : MonoBehaviour
 
         UIEventListener.Get(musicBtn).onClick = delegate(GameObject go)
         {
-            SystemSetting.isPlayMusic = !SystemSetting.isPlayMusic;
+            SystemSetting.isPlayMusic = PlaySoundManager.Instance.SceneVolStop;
             if (SystemSetting.isPlayMusic)
             {
                 PlaySoundManager.Instance.ResumeSceneVolume();

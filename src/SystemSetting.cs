@@ -61,7 +61,7 @@ public class SystemSetting : MonoBehaviour {
 	void BtnEvent() {
 		
 		UIEventListener.Get(musicBtn).onClick = delegate(GameObject go) {
-			isPlayMusic = !isPlayMusic;
+			isPlayMusic = PlaySoundManager.Instance.SceneVolStop;
 			if (!isPlayMusic) {
 				PlaySoundManager.Instance.PlayPanelHideSound();
 				PlaySoundManager.Instance.PauseSceneVolume();
@@ -77,7 +77,7 @@ public class SystemSetting : MonoBehaviour {
 		};
 
 		UIEventListener.Get(audioBtn).onClick = delegate(GameObject go) {
-            isPlayMusicEffect = !isPlayMusicEffect;
+            isPlayMusicEffect = PlaySoundManager.Instance.SoundVolStop;
 			if (!isPlayMusicEffect) {
 				PlaySoundManager.Instance.PlayPanelHideSound();
 				PlaySoundManager.Instance.PauseSoundVolume();
