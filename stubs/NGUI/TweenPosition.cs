@@ -28,11 +28,4 @@ public class TweenPosition : MonoBehaviour
         mDirection = forward ? 1f : -1f;
         enabled = true;
     }
-
-    /// <summary>Back to the start of the current direction.</summary>
-    public void ResetToBeginning()
-    {
-        mFactor = mDirection > 0f ? 0f : 1f;
-        transform.localPosition = from + (to - from) * mFactor;
-    }
 }

@@ -4,5 +4,5 @@ using UnityEngine;
 public class UILabel : UIWidget
 {
     public string text = "";
-    public Color effectColor = Color.black;
+    public Color effectColor;
 }

@@ -3,6 +3,5 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-    public int depth;
     public Vector4 baseClipRegion;
 }

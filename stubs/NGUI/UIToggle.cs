@@ -6,18 +6,15 @@ public class UIToggle : MonoBehaviour
 {
     /// <summary>Every enabled toggle, in the order they came alive.</summary>
     public static List<UIToggle> list = new List<UIToggle>();
-    /// <summary>The toggle whose onChange list is running.</summary>
+    /// <summary>The toggle changed last.</summary>
     public static UIToggle current;
 
     public int group;
-    public bool startsActive;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     private bool mIsActive;
 
     public bool value
     {
-        get { return mIsActive; }
         set { Set(value); }
     }
 
@@ -32,11 +29,6 @@ public class UIToggle : MonoBehaviour
 
     void OnDisable() { list.Remove(this); }
 
-    void Start()
-    {
-        if (startsActive) Set(true);
-    }
-
     /// <summary>A click flips the toggle; the chosen one of a group stays on.</summary>
     void OnClick()
     {
@@ -50,9 +42,6 @@ public class UIToggle : MonoBehaviour
             foreach (UIToggle t in list.ToArray())
                 if (t != this && t.group == group) t.Set(false);
         mIsActive = state;
-        UIToggle previous = current;
         current = this;
-        EventDelegate.Execute(onChange);
-        current = previous;
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public int depth;
-    public Color color = Color.white;
+    public Color color;
     public int width = 100;
     public int height = 100;
 

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance()
@@ -24,12 +23,11 @@ namespace UnityEngine
 			deltaTime = Step * timeScale;
 			time += deltaTime;
 			unscaledDeltaTime = Step;
-			realtimeSinceStartup += Step;
 		}
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = unscaledDeltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
 		}
@@ -37,10 +35,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Home = 278, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
+		Escape = 27, Space = 32, W = 119
 	}
 
 	/// <summary>Keys pressed by the host (EngineHost.PressKey) are down during the next frame only.</summary>
@@ -48,8 +43,6 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetKey(KeyCode key) => down.Contains(key);
-		public static bool anyKeyDown => down.Count > 0;
 		internal static void Press(KeyCode key) => pending.Add(key);
 		internal static void BeginFrame() { down.UnionWith(pending); pending.Clear(); }
 		internal static void EndFrame() => down.Clear();
@@ -76,11 +69,8 @@ namespace UnityEngine
 	{
 		static string Text(object message) => message == null ? "Null" : message.ToString();
 		public static void Log(object message) => Console.WriteLine(Text(message));
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + Text(message));
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + Text(message));
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) => LogError(exception);
 	}
 
@@ -95,10 +85,8 @@ namespace UnityEngine
 
 		public static string persistentDataPath { get { Directory.CreateDirectory(EngineHost.PersistentDataPath); return EngineHost.PersistentDataPath; } }
 		public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-		public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
 
-		/// <summary>Settable by the host; ReachableViaLocalAreaNetwork by default.</summary>
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static NetworkReachability internetReachability { get; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
 
@@ -109,14 +97,12 @@ namespace UnityEngine
 			File.WriteAllBytes(file, Array.Empty<byte>());
 			Console.WriteLine("CaptureScreenshot: " + file);
 		}
-
-		public static void Quit() => Console.WriteLine("Quit");
 	}
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 	}
 
 	public static class SystemInfo

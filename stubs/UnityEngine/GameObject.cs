@@ -13,14 +13,7 @@ namespace UnityEngine
 		internal bool template;
 		bool activeSelfValue = true;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
-
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		internal GameObject(string name, bool register)
 		{
@@ -35,7 +28,6 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
 		public bool activeSelf => activeSelfValue;
 
@@ -44,16 +36,12 @@ namespace UnityEngine
 		/// <summary>Active in a running scene: lifecycle calls happen only then.</summary>
 		internal bool alive => !destroyed && activeSelfValue && (transform.parentT is null ? !template && !Runtime.holding : transform.parentT.go.alive);
 
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
 		public void SetActive(bool value)
 		{
 			if (activeSelfValue == value) return;
 			activeSelfValue = value;
 			Runtime.Refresh(this);
 		}
-
-		public bool CompareTag(string tag) => this.tag == tag;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -78,11 +66,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-
 		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-
-		public Component[] GetComponents(Type type) => components.Where(type.IsInstanceOfType).ToArray();
 
 		internal IEnumerable<GameObject> Tree(bool includeInactive)
 		{
@@ -92,25 +76,9 @@ namespace UnityEngine
 				foreach (GameObject g in child.go.Tree(includeInactive)) yield return g;
 		}
 
-		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-
-		public T GetComponentInChildren<T>(bool includeInactive) => Tree(includeInactive).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
-
-		public Component GetComponentInChildren(Type type) => Tree(false).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
-
-		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+		public T GetComponentInChildren<T>() => Tree(false).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => Tree(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parentT)
-			{
-				T c = t.go.GetComponent<T>();
-				if (c != null && t.go.activeInHierarchy) return c;
-			}
-			return default;
-		}
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
@@ -122,18 +90,6 @@ namespace UnityEngine
 			if (!activeInHierarchy) return;
 			if (!Runtime.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object value) => BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (GameObject g in Tree(false).ToList()) any |= Runtime.Send(g, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
 		/// <summary>Finds an active object by name, or by path "a/b/c" (from a root first, else anywhere; "/a/b" only from a root).</summary>
@@ -161,9 +117,5 @@ namespace UnityEngine
 		}
 
 		public static GameObject FindWithTag(string tag) => Runtime.SceneObjects(false).FirstOrDefault(g => g.tag == tag);
-
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Runtime.SceneObjects(false).Where(g => g.tag == tag).ToArray();
 	}
 }

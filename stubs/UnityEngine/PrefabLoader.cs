@@ -12,7 +12,7 @@ namespace UnityEngine
 	/// One object a line, two spaces of indent a level: "Name: Component, Component". A line "field = value" one level
 	/// deeper than an object sets a public field or property of one of its components (number, text, true/false, enum
 	/// name, vector "x y z", or for object references the name or relative path of an object in the prefab; arrays take
-	/// names separated by commas); "active", "tag" and "layer" set the object's own. Afterwards every public
+	/// names separated by commas); "active" and "tag" set the object's own. Afterwards every public
 	/// GameObject/Transform/Component field still null is filled from the object of the same name (below the
 	/// component's object first, then anywhere in the prefab).
 	/// </summary>
@@ -75,7 +75,6 @@ namespace UnityEngine
 		{
 			if (field == "active") { go.SetActive(bool.Parse(value)); return; }
 			if (field == "tag") { go.tag = value; return; }
-			if (field == "layer") { go.layer = int.Parse(value, CultureInfo.InvariantCulture); return; }
 			foreach (Component c in go.components)
 			{
 				FieldInfo f = c.GetType().GetField(field, PublicInstance);

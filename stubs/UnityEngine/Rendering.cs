@@ -14,7 +14,6 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public int cullingMask { get; set; } = -1;
 		public RenderTexture targetTexture { get; set; }
-		public float depth { get; set; }
 		public void Render() { }
 		public void RenderWithShader(Shader shader, string replacementTag) { }
 	}
@@ -25,11 +24,7 @@ namespace UnityEngine
 		bool instanced;
 		public bool enabled { get; set; } = true;
 
-		public Material sharedMaterial
-		{
-			get { return shared ??= new Material(Shader.Find("Diffuse")); }
-			set { shared = value; instanced = false; }
-		}
+		public Material sharedMaterial => shared ??= new Material(Shader.Find("Diffuse"));
 
 		/// <summary>Like Unity, the first read gives this renderer its own copy of the shared material.</summary>
 		public Material material
@@ -39,7 +34,6 @@ namespace UnityEngine
 				if (!instanced) { shared = new Material(sharedMaterial); instanced = true; }
 				return shared;
 			}
-			set { shared = value; instanced = true; }
 		}
 	}
 
@@ -58,7 +52,6 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture) => properties[propertyName] = texture;
 		public Texture GetTexture(string propertyName) => properties.TryGetValue(propertyName, out object v) ? v as Texture : null;
 		public void SetVector(string propertyName, Vector4 vector) => properties[propertyName] = vector;
-		public Vector4 GetVector(string propertyName) => properties.TryGetValue(propertyName, out object v) && v is Vector4 x ? x : Vector4.zero;
 	}
 
 	public class Texture : Object
@@ -75,8 +68,7 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth { get; set; }
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 	}
 
 	public class Mesh : Object { }
@@ -87,7 +79,5 @@ namespace UnityEngine
 		readonly Object[] objects;
 		public AssetBundle(params Object[] objects) { this.objects = objects; }
 		public Object[] LoadAll() => objects.ToArray();
-		public Object Load(string name) => objects.FirstOrDefault(o => o.name == name);
-		public void Unload(bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects) foreach (Object o in objects) o.destroyed = true; destroyed = true; }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		readonly byte[] data;
 		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
 		internal TextAsset(byte[] data) { this.data = data; }
-		public byte[] bytes => data;
 
 		public string text
 		{

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine's player loop: the scene, lifecycle calls, coroutines, Invoke, Destroy, Instantiate.
+// A plain stand-in for the Unity engine's player loop: the scene, lifecycle calls, coroutines, Destroy, Instantiate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,11 +9,8 @@ namespace UnityEngine
 {
 	internal static class Runtime
 	{
-		internal sealed class Invocation { internal MonoBehaviour owner; internal string method; internal float due, repeat; }
-
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
 		static readonly List<(string obj, string method, string arg, int frame)> messages = new List<(string, string, string, int)>();
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
@@ -97,7 +94,7 @@ namespace UnityEngine
 				c.live = false;
 				if (mb != null) Call(mb, "OnDisable");
 			}
-			if (!alive && mb != null) StopCoroutines(mb, x => true);
+			if (!alive && mb != null) StopCoroutines(mb);
 		}
 
 		internal static void Refresh(GameObject go)
@@ -139,10 +136,9 @@ namespace UnityEngine
 				if (mb.live && !mb.started && !mb.destroyed)
 				{
 					mb.started = true;
-					if (Call(mb, "Start") is IEnumerator routine && mb.go.alive) StartCoroutine(mb, routine, "Start");
+					if (Call(mb, "Start") is IEnumerator routine && mb.go.alive) StartCoroutine(mb, routine);
 				}
 			RunPhase(scripts, "Update");
-			RunInvokes();
 			StepCoroutines(false);
 			RunPhase(scripts, "LateUpdate");
 			RunPhase(LiveScripts(), "OnGUI");
@@ -173,9 +169,9 @@ namespace UnityEngine
 			lock (messages) messages.Add((obj, method, arg, Time.frameCount));
 		}
 
-		// ---- coroutines and Invoke ----
+		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!mb.go.alive)
@@ -183,7 +179,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = mb, routine = routine, method = method };
+			var co = new Coroutine { owner = mb };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Step(co);
@@ -240,24 +236,10 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (Coroutine co in coroutines)
-				if (ReferenceEquals(co.owner, mb) && which(co)) co.done = true;
-		}
-
-		internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat) =>
-			invokes.Add(new Invocation { owner = mb, method = method, due = Time.time + delay, repeat = repeat });
-
-		static void RunInvokes()
-		{
-			foreach (Invocation i in invokes.ToArray())
-			{
-				if (i.owner.destroyed) { invokes.Remove(i); continue; }
-				if (Time.time < i.due || !invokes.Contains(i)) continue;
-				if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
-				Call(i.owner, i.method, false, null, out _);
-			}
+				if (ReferenceEquals(co.owner, mb)) co.done = true;
 		}
 
 		// ---- destroy ----
@@ -298,7 +280,7 @@ namespace UnityEngine
 			if (c.live) { c.live = false; if (mb != null) Call(mb, "OnDisable"); }
 			if (c.awoken && mb != null) Call(mb, "OnDestroy");
 			c.destroyed = true;
-			if (mb != null) StopCoroutines(mb, x => true);
+			if (mb != null) StopCoroutines(mb);
 		}
 
 		// ---- scenes ----
@@ -318,13 +300,11 @@ namespace UnityEngine
 			foreach (GameObject r in roots.ToArray()) MarkDestroyed(r);
 			roots.Clear();
 			coroutines.Clear();
-			invokes.Clear();
 			destroys.Clear();
 			lock (messages) messages.Clear();
 			pendingLevel = null;
 			holding = loadingTemplate = false;
 			Application.loadedLevelName = string.Empty;
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Time.Reset();
 			Input.Reset();
 			GUILayout.Reset();
@@ -368,7 +348,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(src.name, false) { tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name, false) { tag = src.tag };
 			if (!src.activeSelf) go.SetActive(false);
 			Transform t = go.transform, st = src.transform;
 			t.localPosition = st.localPosition;

@@ -1,10 +1,9 @@
 // A plain stand-in for the Unity engine's API: Transform (hierarchy and plain positions; rotation and scale do not affect positions).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -22,28 +21,22 @@ namespace UnityEngine
 			set { localPosition = parentT is null ? value : value - parentT.position; }
 		}
 
-		public Vector3 eulerAngles
+		public void Rotate(Vector3 eulerAngles)
 		{
-			get { return parentT is null ? localEulerAngles : parentT.eulerAngles + localEulerAngles; }
-			set { localEulerAngles = parentT is null ? value : value - parentT.eulerAngles; }
+			Vector3 e = localEulerAngles + eulerAngles;
+			localEulerAngles = new Vector3(Mathf.Repeat(e.x, 360f), Mathf.Repeat(e.y, 360f), Mathf.Repeat(e.z, 360f));
 		}
 
-		public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } set { localEulerAngles = value.eulerAngles; } }
-		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
-
-		public void Rotate(Vector3 eulerAngles) => localEulerAngles = Quaternion.Euler(localEulerAngles + eulerAngles).eulerAngles;
-		public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
-
 		/// <summary>Setting it keeps the local position, moves the object in the hierarchy and runs OnEnable/OnDisable as needed.</summary>
-		public Transform parent { get { return parentT; } set { SetParent(value); } }
-
-		public void SetParent(Transform p) => SetParent(p, true);
-
-		public void SetParent(Transform p, bool worldPositionStays)
+		public Transform parent
 		{
-			if (ReferenceEquals(p, parentT)) return;
-			SetParentRaw(p);
-			Runtime.Refresh(go);
+			get { return parentT; }
+			set
+			{
+				if (ReferenceEquals(value, parentT)) return;
+				SetParentRaw(value);
+				Runtime.Refresh(go);
+			}
 		}
 
 		internal void SetParentRaw(Transform p)
@@ -57,8 +50,6 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentT is not null) t = t.parentT; return t; } }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public bool IsChildOf(Transform p) { for (Transform t = this; t is not null; t = t.parentT) if (ReferenceEquals(t, p)) return true; return false; }
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		/// <summary>Finds a descendant by a relative path "a/b" (inactive ones too).</summary>
 		public Transform Find(string name)
