@@ -253,13 +253,19 @@ public class SettingsWidgetsTests
 		Assert.True (ApplicationFocusOrPause.instance.Focus);
 	}
 
-	[Fact]
-	public void CountdownShowsTheTimeAndEndsOnce ()
+	/// <summary>The gambling panel as the hall's button opens it; returns its child.</summary>
+	static GameObject OpenWheel (string child)
 	{
 		TestScene.Load ("GameHall");
 		GameHallSceneCtrl.Instance.OpenGamblingUI ();
 		EngineHost.Frame ();
-		CountdownUtil countdown = Find ("Camera/Panel(Clone)/FreeTime").GetComponent<CountdownUtil> ();
+		return Find ("Camera/Panel(Clone)/" + child);
+	}
+
+	[Fact]
+	public void CountdownShowsTheTimeAndEndsOnce ()
+	{
+		CountdownUtil countdown = OpenWheel ("FreeTime").GetComponent<CountdownUtil> ();
 		UILabel label = countdown.GetComponent<UILabel> ();
 		int ended = 0;
 		countdown.EndTime = () => ended++;
@@ -281,10 +287,7 @@ public class SettingsWidgetsTests
 	[Fact]
 	public void CompassLightsRingTheWheelAndRunInTurn ()
 	{
-		TestScene.Load ("GameHall");
-		GameHallSceneCtrl.Instance.OpenGamblingUI ();
-		EngineHost.Frame ();
-		CompassLight compass = Find ("Camera/Panel(Clone)/Compass").GetComponent<CompassLight> ();
+		CompassLight compass = OpenWheel ("Compass").GetComponent<CompassLight> ();
 		Assert.Equal (12, compass.Lights.Length);
 		Assert.True (compass.Lights [3].transform.localPosition == new Vector3 (0, 200, 0));
 		compass.StartRun ();
