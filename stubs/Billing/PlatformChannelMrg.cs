@@ -6,15 +6,17 @@ public class PlatformChannelMrg : NorberoEngine.Singleton<PlatformChannelMrg>
     /// <summary>Result code of every answer: "2" failed. Only a test sets "1" (paid) or "3" (cancelled).</summary>
     public static string TestAnswer = "2";
 
+    /// <summary>The SIM's carrier ("CM", "CU", "CT"): empty, no SIM. Only a test sets one.</summary>
+    public static string TestCarrier = string.Empty;
+
     public void init(string appName, string appId, string appKey)
     {
         Debug.Log("PlatformChannelMrg.init " + appName);
     }
 
-    /// <summary>The SIM's carrier ("CM", "CU", "CT"); none here.</summary>
     public string GetIMSI()
     {
-        return string.Empty;
+        return TestCarrier;
     }
 
     public int GetPlatformID()

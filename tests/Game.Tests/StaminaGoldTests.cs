@@ -174,6 +174,10 @@ public class StaminaGoldTests
 			EngineHost.Frame (2);
 			Assert.Equal ("failed 1 CM001:CU001:CT001", seen.Single ());
 			Assert.NotNull (GameObject.Find ("Camera/PayTip(Clone)"));
+			PlatformChannelMrg.TestCarrier = "CM"; // goes to CmBillingAndroid.DoBilling with its code alone
+			Assert.True (ctrl.Buy (1));
+			EngineHost.Frame (2);
+			PlatformChannelMrg.TestCarrier = string.Empty;
 			PlatformChannelMrg.TestAnswer = "3";
 			Assert.True (ctrl.Buy (1));
 			EngineHost.Frame (2);
@@ -183,8 +187,9 @@ public class StaminaGoldTests
 			EngineHost.Frame (2);
 		} finally {
 			PlatformChannelMrg.TestAnswer = "2";
+			PlatformChannelMrg.TestCarrier = string.Empty;
 		}
-		Assert.Equal (new[] { "failed 1 CM001:CU001:CT001", "cancelled 1", "paid 1" }, seen);
+		Assert.Equal (new[] { "failed 1 CM001:CU001:CT001", "failed 1 CM001", "cancelled 1", "paid 1" }, seen);
 		Assert.Equal (2, BuyCtrl.TotalCostRMB);
 		Assert.Equal (2, PlayerPrefs.GetInt ("TotalCostRMB"));
 		for (int i = 0; i < 100 && Snapshot (bodies).Length < 2; i++)
