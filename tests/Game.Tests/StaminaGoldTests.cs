@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
@@ -192,8 +190,7 @@ public class StaminaGoldTests
 		Assert.Equal (new[] { "failed 1 CM001:CU001:CT001", "failed 1 CM001", "cancelled 1", "paid 1" }, seen);
 		Assert.Equal (2, BuyCtrl.TotalCostRMB);
 		Assert.Equal (2, PlayerPrefs.GetInt ("TotalCostRMB"));
-		for (int i = 0; i < 100 && Snapshot (bodies).Length < 2; i++)
-			Thread.Sleep (50);
+		ServerTests.Until (() => Snapshot (bodies).Length >= 2);
 		server.Stop ();
 		string[] got = Snapshot (bodies);
 		Assert.Contains (got, b => b.Contains ("\"0014\"") && b.Contains ("buygold/item"));
@@ -209,12 +206,8 @@ public class StaminaGoldTests
 	/// <summary>Records the bodies posted to a free loopback port.</summary>
 	static HttpListener Listen (List<string> bodies)
 	{
-		TcpListener probe = new TcpListener (IPAddress.Loopback, 0);
-		probe.Start ();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop ();
 		HttpListener server = new HttpListener ();
-		server.Prefixes.Add ("http://127.0.0.1:" + port + "/");
+		server.Prefixes.Add ("http://127.0.0.1:" + ServerTests.FreePort () + "/");
 		server.Start ();
 		Task.Run (async () => {
 			while (server.IsListening) {
