@@ -36,11 +36,11 @@ public class CountdownUtil : MonoBehaviour
             return;
         }
         LastTime -= Time.deltaTime;
-        TimeSpan time = TimeSpan.FromSeconds(LastTime);
+        TimeSpan time = TimeSpan.FromSeconds(Math.Max(LastTime, 0));
         switch (type)
         {
             case TimeType.type1:
-                label.text = time.ToString().Substring(0, 8);
+                label.text = string.Format("{0:00}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
                 break;
             case TimeType.type2:
                 label.text = TypeA_Time(time);
@@ -55,8 +55,8 @@ public class CountdownUtil : MonoBehaviour
             {
                 EndTime();
                 EndTime = null;
-                StopCountdown();
             }
+            StopCountdown();
         }
     }
 

@@ -262,13 +262,16 @@ public class DynamicNetManager : MonoBehaviour
             PlayerPrefs.SetString(VersionKey, ClientVersion);            
         };
 
-        OnDownloadSuccessCallbackSubscribe(_LoadSuccess);
         OnDownloadSuccessCallbackSubscribe(T);
+        OnDownloadSuccessCallbackSubscribe(_LoadSuccess);
 
         // 资源下载失败后做的事情
         OnDownloadFailedCallback F = () =>
         {
-            DownloadList.Clear();
+            if (DownloadList != null)
+            {
+                DownloadList.Clear();
+            }
             StopAllCoroutines();
         };
 
@@ -322,8 +325,11 @@ public class DynamicNetManager : MonoBehaviour
         {
             Debug.Log(md5 != gu.fileMD5);
             Debug.Log(www.error);
-            DownloadList.Add(gu);
             TimeoutCount--;
+            if (m_iTimeoutCount > 0)
+            {
+                StartCoroutine(Download(gu));
+            }
         }
         else
         {            
@@ -358,14 +364,14 @@ public class DynamicNetManager : MonoBehaviour
 
     private bool CheckExist(string versionNum, string resourceName)
     {
-        resourceName = resourceName.Substring(resourceName.LastIndexOf("/") + 1);
+        resourceName = resourceName.Substring(resourceName.IndexOf("res/") + 4);
         string content = PlayerPrefs.GetString(versionNum, "default");
-        return content.Contains(resourceName);
+        return Array.IndexOf(content.Split(','), resourceName) >= 0;
     }
 
     private static void SaveLoadResource(string versionNum, string resourceName)
     {
-        resourceName = resourceName.Substring(resourceName.LastIndexOf("/") + 1);
+        resourceName = resourceName.Substring(DownloadPath.Length);
         PlayerPrefs.SetString(versionNum, PlayerPrefs.GetString(versionNum, string.Empty) + "," + resourceName);
     }
 

@@ -55,7 +55,7 @@ public class FileHelper : Singleton<FileHelper>
         using (System.IO.StreamReader sr = System.IO.File.OpenText(filePath))
         {
             string content = string.Empty;
-            while (!string.IsNullOrEmpty(content = sr.ReadLine()))
+            while ((content = sr.ReadLine()) != null)
             {
                 dataList.Add(content);
             }
@@ -158,10 +158,6 @@ public class FileHelper : Singleton<FileHelper>
         {
             toFile = NormalPath(toFile);
             CreateFile(toFile, www.bytes);            
-            if (finish != null)
-            {                
-                finish();
-            }
         }
         else
         {
@@ -169,6 +165,10 @@ public class FileHelper : Singleton<FileHelper>
             Debug.Log(unityFile);
             Debug.Log(www.bytes.Length);
         }        
+        if (finish != null)
+        {                
+            finish();
+        }
     }
 
     #endregion
@@ -215,7 +215,7 @@ public class FileHelper : Singleton<FileHelper>
     #endregion
     public string NormalPath(string path)
     {
-        path = path.Replace("\r", string.Empty).Replace("\n", string.Empty).Replace("\t", string.Empty).Replace("\b", string.Empty).Replace(" ", string.Empty);
+        path = path.Replace("\r", string.Empty).Replace("\n", string.Empty).Replace("\t", string.Empty).Replace("\b", string.Empty);
         return path;
     }
 

@@ -37,10 +37,9 @@ public class FuzzyIterator : MonoBehaviour
 				int mScreenh = Mathf.CeilToInt (Screen.height / 2);
 
 				
-				// Textures are sized in world units: twice the orthographic size tall,
-				// aspect-scaled wide, then reduced by mScale; size 5 on 16:9 gives 17 by 10 units,
-				// 2 by 1 pixels.
-				mScreenHeight = (int)mFuzzyCamera.orthographicSize * 2;
+				// Textures are half the screen tall, aspect-scaled wide, then reduced by mScale;
+				// 1280 by 720 gives 640 by 360, 96 by 54 pixels.
+				mScreenHeight = mScreenh;
 				mScreenWidth = (int)(((float)Screen.width) / ((float)Screen.height) * mScreenHeight);
 
 				meshTex = new RenderTexture ((int)(mScreenWidth * mScale), (int)(mScreenHeight * mScale), 24);

@@ -808,14 +808,11 @@ public class GameHallSceneCtrl : MonoBehaviour
         if (!levelLockUI)
     
         {
-            // The lock tip is stored in signSuccessUI, and levelLockUI is never assigned. Because
-            // of that, every call creates another tip and this method shares a field with
-            // LoadSignSuccessUI.
-            signSuccessUI = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(Camera.main.transform, "Prefabs/GameHall/LockTipUI");
-            signSuccessUI.transform.localPosition = new Vector3(0, 0, 10);
+            levelLockUI = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(Camera.main.transform, "Prefabs/GameHall/LockTipUI");
+            levelLockUI.transform.localPosition = new Vector3(0, 0, 10);
         }
 
-        return signSuccessUI;
+        return levelLockUI;
     }
 
     public void LoadRMBPayUI()

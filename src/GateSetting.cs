@@ -11,7 +11,7 @@ public class GateSetting : MonoBehaviour
     {
         get
         {
-            if (_instance == null)
+            if ((object)_instance == null)
             {
                 _instance = new GateSetting();
             }

@@ -26,6 +26,9 @@ public class NoticeInit : MonoBehaviour
 		public void CreateGrid ()
 		{
 				GameObject child = null;
+				foreach (GameObject old in Grid)
+						NGUITools.Destroy (old);
+				Grid.Clear ();
 				ModelNotice noticeList = Singleton<DataManager>.Instance.GetModel<ModelNotice> (127, GameHallScene.Type);
 
 				// Any other notice type adds nothing.

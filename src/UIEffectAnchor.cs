@@ -52,6 +52,7 @@ public class UIEffectAnchor : MonoBehaviour
             if (onEnd != null)
             {
                 onEnd();
+                onEnd = null;
             }
         }
 

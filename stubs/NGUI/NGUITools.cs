@@ -1,4 +1,4 @@
-// Stand-in for the NGUI plug-in: its helper for adding a prefab's copy under a parent.
+// Stand-in for the NGUI plug-in: its helpers for adding a prefab's copy under a parent and for destroying one.
 using UnityEngine;
 
 public static class NGUITools
@@ -13,5 +13,13 @@ public static class NGUITools
         t.localPosition = Vector3.zero;
         t.localScale = Vector3.one;
         return go;
+    }
+
+    /// <summary>Takes the object out of its parent at once, so a grid no longer counts it, and destroys it.</summary>
+    public static void Destroy(Object obj)
+    {
+        GameObject go = obj as GameObject;
+        if (go != null) go.transform.parent = null;
+        Object.Destroy(obj);
     }
 }

@@ -38,6 +38,10 @@ public class HallTests
 		ctrl.LoadWx ();
 		Assert.Single (Under ("Camera").GetComponentsInChildren<UILabel> (true), l => l.text == WordTool.Instance.GetWord (2552));
 		Assert.DoesNotContain (Under ("Camera").GetComponentsInChildren<UILabel> (true), l => l.text == WordTool.Instance.GetWord (2520));
+		GameObject tip = ctrl.LoadLevelLockUI ();
+		Assert.Same (tip, ctrl.LoadLevelLockUI ());
+		ctrl.LoadSignSuccessUI (); // its own panel, not the lock tip
+		Assert.Equal (WordTool.Instance.GetWord (2536), Under ("SignSuccessUI(Clone)").GetComponentInChildren<UILabel> ().text);
 	}
 
 	[Fact]

@@ -58,13 +58,25 @@ public class FileHelperTests
 	}
 
 	[Fact]
-	public void CreateFloderCutsAtIndexAndNormalPathDropsWhitespace ()
+	public void CreateFloderCutsAtIndexAndNormalPathDropsLineBreaksAndTabsButKeepsSpaces ()
 	{
 		string root = TempDir ();
 		string path = root + "/made/file.txt";
 		FileHelper.Instance.CreateFloder (path, 0, path.LastIndexOf ('/'));
 		Assert.True (Directory.Exists (root + "/made"));
 		Assert.False (Directory.Exists (path));
-		Assert.Equal ("a/b/c.txt", FileHelper.Instance.NormalPath (" a/\tb /c.txt\r\n"));
+		Assert.Equal ("a/b c/d e.txt", FileHelper.Instance.NormalPath ("a/\tb c/d e.txt\r\n"));
+	}
+
+	[Fact]
+	public void CopyUnityToExternalFinishesAlsoWhenTheSourceIsMissing ()
+	{
+		string dir = TempDir ();
+		int finished = 0;
+		System.Collections.IEnumerator copy = FileHelper.Instance.CopyUnityToExternal (dir + "/missing.bin", dir + "/out.bin", () => finished++);
+		while (copy.MoveNext ()) {
+		}
+		Assert.Equal (1, finished);
+		Assert.False (File.Exists (dir + "/out.bin"));
 	}
 }

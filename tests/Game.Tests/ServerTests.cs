@@ -172,6 +172,10 @@ public class ServerTests : IDisposable
 		GameObject hall = GameObject.Find ("GameHallSceneCtrl");
 		hall.SendMessage ("NoticeMain");
 		Assert.Equal ("A\nB", Find ("Camera/Notice(Clone)/Content/grid/Label").GetComponent<UILabel> ().text);
+		GameObject content = GameObject.Find ("Camera/Notice(Clone)/Content");
+		content.SetActive (false);
+		content.SetActive (true); // shown again: its one notice, not a second copy
+		Assert.Equal (1, Find ("Camera/Notice(Clone)/Content/grid").childCount);
 		Find ("Camera/Notice(Clone)").SendMessage ("CloseBtn");
 		EngineHost.Frame ();
 		Assert.Null (GameObject.Find ("Camera/Notice(Clone)"));
@@ -275,6 +279,28 @@ public class ServerTests : IDisposable
 		foreach (string v in new[] { "1.01.0.1", "1.1.0.2", "2.2.0.2", "1.1.0" })
 			net.CheckVersionUpdate (new ServerResponse { versionNo = v, updateCheck = new GameUpdateCheck () });
 		Assert.Equal (new[] { 0, 4, 1, -1 }, got);
+		bool failed = false;
+		net.StartDownload (() => { }, () => failed = true, null); // the last reply had no download list
+		Assert.True (failed);
+	}
+
+	[Fact]
+	public void AFailedFileIsFetchedAgainAndSuccessComesAfterTheCopy ()
+	{
+		string folder = NewFolder ();
+		string file = Path.Combine (folder, "res", "ui", "a.bin");
+		PlayerPrefs.SetString ("1.1.0.2", ",fx/a.bin"); // saved before for this version: a file of that name in another folder
+		List<GameUpdateList> list = new List<GameUpdateList> { new GameUpdateList { fileUrl = folder + "/res/ui/a.bin", fileMD5 = FileHelper.Instance.GetMD5 (System.Text.Encoding.UTF8.GetBytes ("a")) } };
+		DynamicNetManager net = DynamicNetManager.Instance;
+		net.CheckVersionUpdate (new ServerResponse { versionNo = "1.1.0.2", updateCheck = new GameUpdateCheck { downloadList = list } });
+		string seen = null;
+		net.StartDownload (() => seen = DynamicNetManager.ClientVersion + " " + File.Exists (Path.Combine (Application.persistentDataPath, "res", "ui", "a.bin")), () => seen = "failed", null);
+		Directory.CreateDirectory (Path.GetDirectoryName (file));
+		File.WriteAllText (file, "a"); // there for the second try
+		Until (() => seen != null);
+		Assert.Equal ("1.1.0.2 True", seen);
+		Assert.Single (list);
+		Assert.Equal (",fx/a.bin,ui/a.bin", PlayerPrefs.GetString ("1.1.0.2"));
 	}
 
 	[Fact]

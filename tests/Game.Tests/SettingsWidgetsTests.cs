@@ -274,10 +274,14 @@ public class SettingsWidgetsTests
 		Assert.Equal ("00:00:01", label.text);
 		EngineHost.Frame (60);
 		Assert.Equal (1, ended);
-		string last = label.text;
+		Assert.Equal ("00:00:00", label.text);
 		EngineHost.Frame (5);
-		Assert.Equal (last, label.text);
+		Assert.Equal ("00:00:00", label.text);
 		Assert.Equal (1, ended);
+
+		countdown.StartCountdown (90061, CountdownUtil.TimeType.type1);
+		EngineHost.Frame ();
+		Assert.Equal ("25:01:00", label.text);
 
 		countdown.StartCountdown (90061, CountdownUtil.TimeType.type2);
 		EngineHost.Frame ();
@@ -318,6 +322,7 @@ public class SettingsWidgetsTests
 		Assert.True (blur.mOutRenderer.enabled);
 		Texture shown = blur.mOutRenderer.sharedMaterial.mainTexture;
 		Assert.IsType<RenderTexture> (shown);
+		Assert.Equal ((96, 54), (shown.width, shown.height)); // half the 1280 by 720 screen, scaled by 0.15
 		Assert.Same (shown, blur.mFuzzyCamera.targetTexture);
 		Assert.NotSame (shown, blur.mInRenderer.material.mainTexture);
 		Assert.Equal (1 << blur.FuzzyLayer, blur.mFuzzyCamera.cullingMask);
@@ -346,7 +351,7 @@ public class SettingsWidgetsTests
 		loose.onEnd = () => ended++;
 		EngineHost.Frame (10);
 		Assert.True (loose == null);
-		Assert.True (ended > 0);
+		Assert.Equal (1, ended); // once, though its destruction disables it after the animation's end
 
 		Object.Destroy (Find ("Effect"));
 		EngineHost.Frame ();
