@@ -125,7 +125,7 @@ public class BuyCtrl : MonoBehaviour
             //得到充值金额
             TotalCostRMB += bid.Money;
             //现在连网，一旦充值成功通知服务器
-            NorberoEngine.Singleton<OperationClient>.Instance.UpdatePlayerItemInfo("buygold/item", (int)bid.ID, 1);
+            NorberoEngine.Singleton<OperationClient>.Instance.UpdatePlayerItemInfo("buygold/item", bid.ID, 1);
             NorberoEngine.Singleton<OperationClient>.Instance.UpdatePlayerPaid(bid.Money);
         }
         bid = null;
@@ -158,9 +158,7 @@ public class BuyCtrl : MonoBehaviour
 
     void CheckGameBackgroundMusic()
     {
-        bool isMusicEnable = true;
-
-        isMusicEnable = CmBillingAndroid.Instance.IsMusicEnabled();
+        bool isMusicEnable = CmBillingAndroid.Instance.IsMusicEnabled();
 
         if (!isMusicEnable)
         {

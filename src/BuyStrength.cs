@@ -580,9 +580,6 @@ public class BuyStrength : MonoBehaviour {
 	/// </summary>
 	void SelectEffect()
 	{
-		PlayerInfo info = PlayerInfo.GetInstence();
-		int power = info.GetPower();
-
 		NorberoEngine.Singleton<UIEffectManger>.Instance.ClearEffect();
 
 		flag = 0;

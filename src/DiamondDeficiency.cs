@@ -10,13 +10,11 @@ public class DiamondDeficiency : MonoBehaviour {
 	/// </summary>
 	public void ConfButton(){
 		// Only the GameHall and GameScene scenes are handled; any other scene does nothing.
-		BaseUIInterface BaseUI = UIGameHallInterface.instance;
 		if (Application.loadedLevelName.Equals("GameHall")){//GameHall
-			  ((UIGameHallInterface)BaseUI).RechargeWindow.gameObject.SetActive(true);
-              ((UIGameHallInterface)BaseUI).HideUselessWindow(((UIGameHallInterface)BaseUI).RechargeWindow);
+			  UIGameHallInterface.instance.RechargeWindow.gameObject.SetActive(true);
+              UIGameHallInterface.instance.HideUselessWindow(UIGameHallInterface.instance.RechargeWindow);
 		}else if(Application.loadedLevelName.Equals("GameScene")){//GameScene
-			BaseUI = UIGameInInterface.GetInstance();
-			((UIGameInInterface)BaseUI).Recharge.gameObject.SetActive(true);
+			UIGameInInterface.GetInstance().Recharge.gameObject.SetActive(true);
 			// Hides the whole root of this prompt once recharge is shown.
 			transform.root.gameObject.SetActive(false);
 		}

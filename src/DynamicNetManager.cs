@@ -136,7 +136,7 @@ public class DynamicNetManager : MonoBehaviour
     void Awake()
     {
         m_instance = this;
-        base.gameObject.name = "DynamicNetManager";        
+        gameObject.name = "DynamicNetManager";        
         SuccessCallbackSubscribeList = new List<OnDownloadSuccessCallback>();
         FailedCallbackSubscribeList = new List<OnDownloadFailedCallback>();
         CheckVersionSubscribeList = new List<OnCheckVersionCallback>();
@@ -377,10 +377,9 @@ public class DynamicNetManager : MonoBehaviour
 
     private void SetPlatformAssetPath()
     {
-        string Path = string.Copy(AssetBundlePath);
-        Path = Path.Substring(0, Path.LastIndexOf("res/"));
+        string path = AssetBundlePath.Substring(0, AssetBundlePath.LastIndexOf("res/"));
 
-        GameDefine.PLATFORM_ASSET_PATH = "file://" + Path;
+        GameDefine.PLATFORM_ASSET_PATH = "file://" + path;
     }
 
     public void InitManager(OnCheckVersionCallback OnCheckVersion, NorberoHTTPMsgManager.SuccessCallback OnSuccessCallback, NorberoHTTPMsgManager.FailedCallback OnFailedCallback)

@@ -180,7 +180,7 @@ public class GameHallSceneCtrl : MonoBehaviour
     public void TipWord()
     {
         GameObject gObj = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(Camera.main.transform, "Prefabs/GameHall/WordTip");
-        gObj.transform.localPosition = new Vector3(0, 00, 10);
+        gObj.transform.localPosition = new Vector3(0, 0, 10);
     }
     public void LoadGamblingBtn()
     {
@@ -190,7 +190,7 @@ public class GameHallSceneCtrl : MonoBehaviour
 
         // A missing "FreeTime" key defaults to 1, so the first launch counts as a free draw. Any
         // nonzero stored value reads as true.
-        NorberoEngine.Singleton<GamblingManager>.Instance.IsFreeLuckDraw = System.Convert.ToBoolean((PlayerPrefs.GetInt("FreeTime", 1)));
+        NorberoEngine.Singleton<GamblingManager>.Instance.IsFreeLuckDraw = System.Convert.ToBoolean(PlayerPrefs.GetInt("FreeTime", 1));
     }
     /// <summary>
     /// 加载活动按钮
@@ -413,7 +413,7 @@ public class GameHallSceneCtrl : MonoBehaviour
                 m_gBuyGold.transform.parent = Camera.main.transform;
                 // Setting the parent this way keeps the world position, so localPosition has to be
                 // set again right after.
-                m_gBuyGold.transform.localPosition = new Vector3(0, 1, 10); ;
+                m_gBuyGold.transform.localPosition = new Vector3(0, 1, 10);
 
                 Transform tr = m_gBuyGold.transform.FindChild("BuyGoldScrollView");
                 tr.transform.localPosition = new Vector3(0, 0, 0);
@@ -611,7 +611,7 @@ public class GameHallSceneCtrl : MonoBehaviour
     {
         // This bypasses CreateObj and loads the prefab directly. Setting the parent keeps the
         // world position, and the next line sets the local position.
-        GameObject gObj = (GameObject)Instantiate(Resources.Load(("Prefabs/MenuBtns/PaySuccess")));
+        GameObject gObj = (GameObject)Instantiate(Resources.Load("Prefabs/MenuBtns/PaySuccess"));
         gObj.transform.parent = Camera.main.transform;
         gObj.transform.localPosition = new Vector3(0, 220, 10);
         return gObj;
@@ -620,7 +620,7 @@ public class GameHallSceneCtrl : MonoBehaviour
     public void PropLimit()
     {
         // The instance is left at the scene root and is not kept by this class.
-        GameObject go = (GameObject)Instantiate(Resources.Load("Prefabs/GameHall/PropLimit"));
+        Instantiate(Resources.Load("Prefabs/GameHall/PropLimit"));
     }
     #endregion
 

@@ -136,10 +136,8 @@ public class GameResult
     {
         get
         {
-            bool bRet = false;
 			// Always true, whatever has been collected.
-			bRet = true;
-            return bRet;
+            return true;
         }
     }
     /// <summary>
@@ -147,8 +145,7 @@ public class GameResult
     /// </summary>
     public string Tostring()
     {
-        string ststr = "score : " + GameScore + " ice : " + m_iIceNum+ "  elem1: " + m_iElemType_1 +"  m_iElemType_2 : "+ m_iElemType_2 +"    m_iElemType_3 : "+m_iElemType_3;
-        return ststr;
+        return "score : " + GameScore + " ice : " + m_iIceNum+ "  elem1: " + m_iElemType_1 +"  m_iElemType_2 : "+ m_iElemType_2 +"    m_iElemType_3 : "+m_iElemType_3;
     }
 
 }

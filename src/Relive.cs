@@ -41,7 +41,7 @@ public class Relive : MonoBehaviour
         {
             //没有足够元宝
             NorberoEngine.Singleton<PlaySoundManager>.Instance.PlaySound(gameObject, (int)SoundType.Panel_DiamondDeficiency);
-            ((UIGameInInterface)UIGameInInterface.GetInstance()).Recharge.gameObject.SetActive(true);
+            UIGameInInterface.GetInstance().Recharge.gameObject.SetActive(true);
             return;
         }
         

@@ -40,7 +40,7 @@ public class TagAniMgr : MonoBehaviour
     {
         Transform TipsBuddleTran = tran.transform.GetChild(0);
         UILabel lab = TipsBuddleTran.GetChild(0).GetComponent<UILabel>();
-        TipsBuddleTran.GetComponent<UISprite>().enabled = flag ? true : count > 0;
+        TipsBuddleTran.GetComponent<UISprite>().enabled = flag || count > 0;
         lab.text = count > 0 ? count.ToString() : string.Empty;
     }
 

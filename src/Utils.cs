@@ -14,8 +14,7 @@ public class Utils : MonoBehaviour {
 	}
 	public static GameObject  LoadResource (string path){
 		
-		GameObject go=Resources.Load(path) as GameObject;
-		return go;
+		return Resources.Load(path) as GameObject;
 	}
 
 	/// <summary>
