@@ -64,13 +64,13 @@ public class BuyStrength : MonoBehaviour {
 	/// </summary>
 	void InitBottlePrice(){
 
-		mBottle = NorberoEngine.Singleton<NorberoEngine.DataManager>.Instance.GetModel<ModelShopItem>(123, 14); 
+		mBottle = NorberoEngine.Singleton<NorberoEngine.DataManager>.Instance.GetModel<ModelShopItem>((int)EnumModelName.EM_SHOP_ITEM, 14); 
 		littlePrice = mBottle.Cost;
 
-		mBottle = NorberoEngine.Singleton<NorberoEngine.DataManager>.Instance.GetModel<ModelShopItem>(123, 4); 
+		mBottle = NorberoEngine.Singleton<NorberoEngine.DataManager>.Instance.GetModel<ModelShopItem>((int)EnumModelName.EM_SHOP_ITEM, 4); 
 		middlePrice = mBottle.Cost;
 
-		mBottle = NorberoEngine.Singleton<NorberoEngine.DataManager>.Instance.GetModel<ModelShopItem>(123, 5); 
+		mBottle = NorberoEngine.Singleton<NorberoEngine.DataManager>.Instance.GetModel<ModelShopItem>((int)EnumModelName.EM_SHOP_ITEM, 5); 
 		bigPrice = mBottle.Cost;
 	}
 

@@ -29,7 +29,7 @@ public class NoticeInit : MonoBehaviour
 				foreach (GameObject old in Grid)
 						NGUITools.Destroy (old);
 				Grid.Clear ();
-				ModelNotice noticeList = Singleton<DataManager>.Instance.GetModel<ModelNotice> (127, GameHallScene.Type);
+				ModelNotice noticeList = Singleton<DataManager>.Instance.GetModel<ModelNotice> (DataTableDefine.TABLE_NOTICE, GameHallScene.Type);
 
 				// Any other notice type adds nothing.
 				if (noticeList.type == 1) {
