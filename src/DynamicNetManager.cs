@@ -254,7 +254,7 @@ public class DynamicNetManager : MonoBehaviour
     public void StartDownload(OnDownloadSuccessCallback _LoadSuccess, OnDownloadFailedCallback _LoadFail, CallBack.Callback back)
     {
         // 资源下载完成后做的事情
-        OnDownloadSuccessCallback T = () =>
+        OnDownloadSuccessCallback copyAndSaveVersion = () =>
         {
             NorberoEngine.Singleton<FileHelper>.Instance.CopyAllTo(DownloadPath, AssetBundlePath);
             ClientVersion = ServerResp.versionNo;
@@ -262,11 +262,11 @@ public class DynamicNetManager : MonoBehaviour
             PlayerPrefs.SetString(VersionKey, ClientVersion);            
         };
 
-        OnDownloadSuccessCallbackSubscribe(T);
+        OnDownloadSuccessCallbackSubscribe(copyAndSaveVersion);
         OnDownloadSuccessCallbackSubscribe(_LoadSuccess);
 
         // 资源下载失败后做的事情
-        OnDownloadFailedCallback F = () =>
+        OnDownloadFailedCallback clearDownloads = () =>
         {
             if (DownloadList != null)
             {
@@ -276,7 +276,7 @@ public class DynamicNetManager : MonoBehaviour
         };
 
         OnDownloadFailedCallbackSubscribe(_LoadFail);
-        OnDownloadFailedCallbackSubscribe(F);
+        OnDownloadFailedCallbackSubscribe(clearDownloads);
 
         if (DownloadList == null || DownloadList.Count <= 0)
         {
@@ -297,9 +297,9 @@ public class DynamicNetManager : MonoBehaviour
         //开始下载
         for (int i = 0; i < DownloadList.Count; i++)
         {
-            GameUpdateList GM = DownloadList[i];
+            GameUpdateList file = DownloadList[i];
 
-            if (CheckExist(ServerResp.versionNo, GM.fileUrl))
+            if (CheckExist(ServerResp.versionNo, file.fileUrl))
             {
                 DownloadCount--;
                 continue;
@@ -307,7 +307,7 @@ public class DynamicNetManager : MonoBehaviour
             else
             {
                 Debug.Log(DownloadCount + "!!!!!");
-                StartCoroutine(Download(GM));
+                StartCoroutine(Download(file));
             }
         }
     }

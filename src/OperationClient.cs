@@ -21,64 +21,64 @@ public class OperationClient : NorberoEngine.Singleton<OperationClient>
 		{
 				List<GameItem> list = new List<GameItem> ();
 				if (model.SilverMoney > 0) {
-						GameItem item1 = new GameItem ();
-						item1.itemId = 74;
-						item1.itemCount = model.SilverMoney;
-						list.Add (item1);
+						GameItem item = new GameItem ();
+						item.itemId = 74;
+						item.itemCount = model.SilverMoney;
+						list.Add (item);
 				}
 				if (model.GoldMoney > 0) {
-						GameItem item2 = new GameItem ();
-						item2.itemId = 75;
-						item2.itemCount = model.GoldMoney;
-						list.Add (item2);
+						GameItem item = new GameItem ();
+						item.itemId = 75;
+						item.itemCount = model.GoldMoney;
+						list.Add (item);
 				}
 				if (model.SmallPower > 0) {
-						GameItem item3 = new GameItem ();
-						item3.itemId = 5;
-						item3.itemCount = model.SmallPower;
-						list.Add (item3);
+						GameItem item = new GameItem ();
+						item.itemId = 5;
+						item.itemCount = model.SmallPower;
+						list.Add (item);
 				}
 				if (model.MiddlePower > 0) {
-						GameItem item5 = new GameItem ();
-						item5.itemId = 4;
-						item5.itemCount = model.MiddlePower;
-						list.Add (item5);
+						GameItem item = new GameItem ();
+						item.itemId = 4;
+						item.itemCount = model.MiddlePower;
+						list.Add (item);
 				}
 				if (model.Hammer > 0) {
-						GameItem item6 = new GameItem ();
-						item6.itemId = 6;
-						item6.itemCount = model.Hammer;
-						list.Add (item6);
+						GameItem item = new GameItem ();
+						item.itemId = 6;
+						item.itemCount = model.Hammer;
+						list.Add (item);
 				}
 				if (model.AddFive > 0) {
-						GameItem item7 = new GameItem ();
-						item7.itemId = 7;
-						item7.itemCount = model.AddFive;
-						list.Add (item7);
+						GameItem item = new GameItem ();
+						item.itemId = 7;
+						item.itemCount = model.AddFive;
+						list.Add (item);
 				}
 				if (model.Refresh > 0) {
-						GameItem item8 = new GameItem ();
-						item8.itemId = 8;
-						item8.itemCount = model.Refresh;
-						list.Add (item8);
+						GameItem item = new GameItem ();
+						item.itemId = 8;
+						item.itemCount = model.Refresh;
+						list.Add (item);
 				}
 				if (model.LastStep > 0) {
-						GameItem item9 = new GameItem ();
-						item9.itemId = 9;
-						item9.itemCount = model.LastStep;
-						list.Add (item9);
+						GameItem item = new GameItem ();
+						item.itemId = 9;
+						item.itemCount = model.LastStep;
+						list.Add (item);
 				}
 				if (model.Change > 0) {
-						GameItem item10 = new GameItem ();
-						item10.itemId = 10;
-						item10.itemCount = model.Change;
-						list.Add (item10);
+						GameItem item = new GameItem ();
+						item.itemId = 10;
+						item.itemCount = model.Change;
+						list.Add (item);
 				}
 				if (model.MagicWand > 0) {
-						GameItem item11 = new GameItem ();
-						item11.itemId = 11;
-						item11.itemCount = model.MagicWand;
-						list.Add (item11);
+						GameItem item = new GameItem ();
+						item.itemId = 11;
+						item.itemCount = model.MagicWand;
+						list.Add (item);
 				}
 				this.UpdateGameProduce ("0001", list);
 		}
