@@ -3,7 +3,7 @@ using UnityEngine;
 public class CompassLight : MonoBehaviour
 {
     private const string darkLight = "xyzp_andeng";
-    private const string liangLight = "xyzp_liangdeng";
+    private const string brightLight = "xyzp_liangdeng";
 
     public static CompassLight Instance = null;
     public float deltaAngle;
@@ -54,7 +54,7 @@ public class CompassLight : MonoBehaviour
         }
 
         time = 0;
-        Lights[index].spriteName = liangLight;
+        Lights[index].spriteName = brightLight;
         for (int i = 0; i < Lights.Length; i++)
         {
             if (index == i)

@@ -43,7 +43,7 @@ public class CountdownUtil : MonoBehaviour
                 label.text = string.Format("{0:00}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
                 break;
             case TimeType.type2:
-                label.text = TypeA_Time(time);
+                label.text = DaysTimeText(time);
                 break;
             default:
                 break;
@@ -72,7 +72,7 @@ public class CountdownUtil : MonoBehaviour
         StartTime = false;
     }
 
-    private string TypeA_Time(TimeSpan ts)
+    private string DaysTimeText(TimeSpan ts)
     {
         return string.Format(Singleton<WordTool>.Instance.GetWord(323), ts.Days,ts.Hours,ts.Minutes,ts.Seconds);
     }

@@ -38,8 +38,8 @@ public class GameHallSceneCtrl : MonoBehaviour
     GameObject pauseUI;
     GameObject bottleUI;
     GameObject winUI;
-    GameObject LoadSystemSet;
-    GameObject LoadGrayBg;
+    GameObject systemSetUI;
+    GameObject grayBgUI;
     GameObject repeatSign;
     GameObject WinCondition;
     GameObject ReplevinNoMoneyUI;
@@ -47,8 +47,8 @@ public class GameHallSceneCtrl : MonoBehaviour
     GameObject FreshBigRandomTipUI;
     GameObject GrayBgGamingUI;
     GameObject signSuccessUI;
-    GameObject LoadCJ;
-    GameObject LoadOpenCJ;
+    GameObject lotteryTip;
+    GameObject lotteryPanel;
     GameObject m_IconStreng;
     GameObject levelLockUI;
     GameObject RMBPayUI;
@@ -667,8 +667,8 @@ public class GameHallSceneCtrl : MonoBehaviour
         {
             uiRoot = Camera.mainCamera.transform;
         }
-        LoadOpenCJ = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/Gambling/Panel");
-        LoadOpenCJ.transform.localPosition = new Vector3(0, 0, 300);
+        lotteryPanel = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/Gambling/Panel");
+        lotteryPanel.transform.localPosition = new Vector3(0, 0, 300);
     } 
     #endregion
     #region 提示当游戏结束提示抽奖
@@ -678,16 +678,16 @@ public class GameHallSceneCtrl : MonoBehaviour
     /// </summary>
     public void LoadTipCJ(int word)
     {
-        if (LoadCJ == null)
+        if (lotteryTip == null)
         {
             if (Application.loadedLevelName == "GameScene")
             {
                 uiRoot = Camera.mainCamera.transform;
             }
-            LoadCJ = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/SignPrefabs/JoinNetTip");
-            LoadCJ.transform.localPosition = new Vector3(0, 100, 40);
+            lotteryTip = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/SignPrefabs/JoinNetTip");
+            lotteryTip.transform.localPosition = new Vector3(0, 100, 40);
             string str = NorberoEngine.Singleton<WordTool>.Instance.GetWord(word);
-            LoadCJ.GetComponentInChildren<UILabel>().text = str;
+            lotteryTip.GetComponentInChildren<UILabel>().text = str;
         }
     } 
     #endregion
@@ -730,23 +730,23 @@ public class GameHallSceneCtrl : MonoBehaviour
 
     public void LoadSystemSetUI()
     {
-        if (!LoadSystemSet)
+        if (!systemSetUI)
         {
-            LoadSystemSet = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/SetUI/SystemSet");
-            LoadSystemSet.transform.localPosition += uiRoot.transform.localPosition;
+            systemSetUI = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/SetUI/SystemSet");
+            systemSetUI.transform.localPosition += uiRoot.transform.localPosition;
             // The instance is renamed so other code can find it by this fixed name instead of the
             // "(Clone)" name.
-            LoadSystemSet.name = "SystemSetUI";
+            systemSetUI.name = "SystemSetUI";
         }
     }
 
 
     public void LoadGrayBgUI()
     {
-        if (!LoadGrayBg)
+        if (!grayBgUI)
         {
-            LoadGrayBg = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/Common/GrayBg");
-            LoadGrayBg.transform.localPosition += uiRoot.transform.localPosition;
+            grayBgUI = NorberoEngine.Singleton<CreateObj>.Instance.CreateObjByString(uiRoot, "Prefabs/Common/GrayBg");
+            grayBgUI.transform.localPosition += uiRoot.transform.localPosition;
         }
     }
 

@@ -4,7 +4,7 @@ using NorberoEngine;
 
 public class NoticeInit : MonoBehaviour
 {
-		List<GameObject> Grid = new List<GameObject> ();
+		List<GameObject> gridItems = new List<GameObject> ();
 		public UIGrid grid;
 
 		public Texture bg;
@@ -26,24 +26,24 @@ public class NoticeInit : MonoBehaviour
 		public void CreateGrid ()
 		{
 				GameObject child = null;
-				foreach (GameObject old in Grid)
+				foreach (GameObject old in gridItems)
 						NGUITools.Destroy (old);
-				Grid.Clear ();
-				ModelNotice noticeList = Singleton<DataManager>.Instance.GetModel<ModelNotice> (DataTableDefine.TABLE_NOTICE, GameHallScene.Type);
+				gridItems.Clear ();
+				ModelNotice notice = Singleton<DataManager>.Instance.GetModel<ModelNotice> (DataTableDefine.TABLE_NOTICE, GameHallScene.Type);
 
 				// Any other notice type adds nothing.
-				if (noticeList.type == 1) {
+				if (notice.type == 1) {
 
 						child = NGUITools.AddChild (grid.gameObject, (GameObject)Resources.Load ("Prefabs/Notice/Label"));
-						Grid.Add (child);
-						PrizeIcoManage noticeContont = child.GetComponent<PrizeIcoManage> ();
-						noticeContont.Label ();
+						gridItems.Add (child);
+						PrizeIcoManage noticeContent = child.GetComponent<PrizeIcoManage> ();
+						noticeContent.Label ();
 
-				} else if (noticeList.type == 2) {
+				} else if (notice.type == 2) {
 
 						child = NGUITools.AddChild (grid.gameObject, (GameObject)Resources.Load ("Prefabs/Notice/BGsprite"));
 						UITexture sprite = child.GetComponent<UITexture> ();
-						sprite.mainTexture = Singleton<UITextureMgr>.Instance.GetTexture (noticeList.imgId);
+						sprite.mainTexture = Singleton<UITextureMgr>.Instance.GetTexture (notice.imgId);
 						sprite.MakePixelPerfect ();
 						// Scale is panel width over the texture's pixel width; a 720-wide clip
 						// over a 360-pixel image gives 2.
@@ -52,13 +52,13 @@ public class NoticeInit : MonoBehaviour
 
 						child.transform.parent = grid.transform;
 
-						Grid.Add (child);
+						gridItems.Add (child);
 						// URLs shorter than 5 characters are treated as absent, so the image is
 						// not clickable.
-						if (noticeList.TextureUrl.Length < 5)
+						if (notice.TextureUrl.Length < 5)
 								return;
 						UIEventListener.Get (child).onClick = delegate {
-								Application.OpenURL (noticeList.TextureUrl);
+								Application.OpenURL (notice.TextureUrl);
 						};
 				
 				} 
